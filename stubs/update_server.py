@@ -4,7 +4,7 @@
 Answers valtaTor's posts from the posted form and server.json beside this file:
 update.php compares the posted ver with the product's latest, oshirase.php gives its notice;
 a .zip path is a download file of download_size bytes; other paths are plain pages.
-Usage: update_server.py [data.json]
+Usage: update_server.py [data.json]   (exits at once when its port is taken)
 """
 import json
 import os
@@ -67,4 +67,8 @@ class Handler(BaseHTTPRequestHandler):
 
 
 if __name__ == '__main__':
-    ThreadingHTTPServer(('127.0.0.1', data['port']), Handler).serve_forever()
+    try:
+        server = ThreadingHTTPServer(('127.0.0.1', data['port']), Handler)
+    except OSError:
+        sys.exit(0)
+    server.serve_forever()

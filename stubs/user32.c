@@ -4,17 +4,49 @@
  * PostMessage reaches the Mono form's WndProc as an X ClientMessage of type _SWF_PostMessageAtom;
  * mouse_event clicks, drags, scrolls and moves through XTest and prints each call to stderr.
  * Window styles and positions are kept plainly or ignored; GetDeviceCaps answers 96 DPI.
+ * On Windows the ring and the threshold box (WS_EX_LAYERED | WS_EX_TRANSPARENT) let clicks through
+ * to the windows below; Mono's X11 windows don't carry that style, so a window that is kept
+ * shown on top without activation (SetWindowPos HWND_TOPMOST with SWP_SHOWWINDOW, as those two
+ * are each tick) is given an empty input shape here.
  */
 #include <stdio.h>
 #include <stdint.h>
 #include <X11/Xlib.h>
 #include <X11/extensions/XTest.h>
+#include <X11/extensions/shape.h>
 
 int SetProcessDPIAware(void) { return 1; }
 void *GetWindowDC(void *hwnd) { return (void *)1; }
 int ReleaseDC(void *hwnd, void *hdc) { return 1; }
 int GetDeviceCaps(void *hdc, int index) { return 96; }
-int SetWindowPos(void *hwnd, intptr_t after, int x, int y, int cx, int cy, unsigned flags) { return 1; }
+
+static Display *topDisplay;
+static Window passed[16];
+
+/* HWND_TOPMOST raises the window; see the top of this file for SWP_SHOWWINDOW */
+int SetWindowPos(void *hwnd, intptr_t after, int x, int y, int cx, int cy, unsigned flags)
+{
+    if (after != -1 || (!topDisplay && !(topDisplay = XOpenDisplay(NULL))))
+        return after != -1;
+    Window w = (Window)hwnd, root, parent, *children;
+    unsigned n, i;
+    while (XQueryTree(topDisplay, w, &root, &parent, &children, &n) && parent != root) {
+        if (children)
+            XFree(children);
+        w = parent;
+    }
+    if (children)
+        XFree(children);
+    for (i = 0; i < 16 && passed[i] && passed[i] != w; i++)
+        ;
+    if ((flags & 0x40) && i < 16 && !passed[i]) {
+        passed[i] = w;
+        XShapeCombineRectangles(topDisplay, w, ShapeInput, 0, 0, NULL, 0, ShapeSet, Unsorted);
+    }
+    XRaiseWindow(topDisplay, w);
+    XFlush(topDisplay);
+    return 1;
+}
 
 static struct { void *hwnd; int index, value; } longs[64];
 
