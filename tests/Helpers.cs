@@ -46,10 +46,10 @@ namespace Tests
             return ((Control)Get(form, control)).Text;
         }
 
-        // Calls a private event handler as a click on it does
-        public static void Click(object form, string handler)
+        // Calls a private event handler as a click on the sender does
+        public static void Click(object form, string handler, object sender = null)
         {
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { sender ?? form, EventArgs.Empty });
         }
 
         public static int FreePort()
