@@ -46,9 +46,10 @@ namespace Tests
 
         private void ClosePanel()
         {
-            if (panel != null && !panel.IsDisposed)
+            if (panel != null)
             {
                 ((MouseHook)UI.Get(panel, "mouseHook")).Stop();
+                MouseRing.timerCount.Stop();
                 foreach (string name in new[] { "mouseRing", "thresholdRect" })
                 {
                     var form = (Form)UI.Get(panel, name);

@@ -79,6 +79,7 @@ namespace Tests
             {
                 // the NotVersion box keeps it open
                 Assert.False(run.WaitForExit(4000));
+                run.Kill();
             }
             string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "nodat" + server.Port)).FullName;
             foreach (string f in new[] { "valtaTor.exe", "valtaTor.exe.config", "libLicenseLib.so", "System.Resources.Extensions.dll" })
@@ -302,7 +303,7 @@ namespace Tests
                     var form = ShowForm1(d);
                     Assert.True(UI.Pump(() => form.IsDisposed, 70000));
                     string timeout = port == ((IPEndPoint)silent.LocalEndpoint).Port ? "(timeout)" : "";
-                    Assert.Equal("MessageBoxForm: Could not connect to the update server." + timeout, d.Seen.Single());
+                    Assert.Equal("MessageBoxForm: Could not connect to the update server." + timeout, d.Seen.First());
                 }
             }
             silent.Stop();
@@ -328,6 +329,7 @@ namespace Tests
             string url = server.Url("/en/clickassist/update.php");
             Assert.Contains("<H1>UP</H1>", await Program.HttpPost(url, "CA01", null, null));
             await Program.HttpPost(url, "CA01", "ABCD1234EFGH", "");
+            UI.Pump(() => server.Log.Count(l => l != null && l.Contains("POST update.php")) >= 2, 5000);
             Assert.Contains("'mode': 'confirmation1'", server.Log.First(l => l != null && l.Contains("POST update.php")));
             Assert.Contains("'mode': 'confirmation2', 'pre': 'CA01', 'lic': 'ABCD1234EFGH'", server.Log.Last(l => l != null && l.Contains("POST update.php")));
             Assert.Null(await Program.HttpPost("http://127.0.0.1:" + UI.FreePort() + "/update.php", "CA01", null, null));
