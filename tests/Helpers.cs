@@ -70,7 +70,7 @@ namespace Tests
     {
         public readonly List<string> Seen = new List<string>();
         private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-        private readonly HashSet<Form> known = new HashSet<Form>();
+        private readonly Dictionary<Form, DateTime> known = new Dictionary<Form, DateTime>();
 
         public Dialogs(Func<Form, string> answer = null)
         {
@@ -80,13 +80,15 @@ namespace Tests
                 Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal);
                 if (f == null)
                     return;
-                if (known.Add(f))
+                if (!known.ContainsKey(f))
                 {
+                    known[f] = DateTime.Now;
                     var msg = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     Seen.Add(f.GetType().Name + ": " + (msg != null ? msg.GetValue(f) : f.Text));
                 }
+                // a window left waiting is closed, so that a broken job fails instead of hanging
                 string press = answer == null ? null : answer(f);
-                if (press == "")
+                if (press == "" && DateTime.Now < known[f].AddSeconds(30))
                     return;
                 // after this tick, so that a window it opens gets its turn too
                 Button b = f.Controls.OfType<Button>().FirstOrDefault(x => x.Text == press);
@@ -102,17 +104,18 @@ namespace Tests
     }
 
     /// <summary>
-    /// The update-server stand-in on a free port, with the data of stubs/server.json; its log is
-    /// kept.
+    /// The update-server stand-in on a free port (or the given one, unless it runs there
+    /// already), with the data of stubs/server.json; its log is kept.
     /// </summary>
     sealed class Server : IDisposable
     {
-        public readonly int Port = UI.FreePort();
+        public readonly int Port;
         public readonly List<string> Log = new List<string>();
         private readonly Process process;
 
-        public Server()
+        public Server(int port = 0)
         {
+            Port = port == 0 ? UI.FreePort() : port;
             string json = Path.Combine(Path.GetTempPath(), "server" + Port + ".json");
             File.WriteAllText(json, File.ReadAllText(Path.Combine(UI.Stubs, "server.json")).Replace("8765", Port.ToString()));
             var psi = new ProcessStartInfo("python3", "\"" + Path.Combine(UI.Stubs, "update_server.py") + "\" \"" + json + "\"")
@@ -133,7 +136,8 @@ namespace Tests
 
         public void Dispose()
         {
-            process.Kill();
+            if (!process.HasExited)
+                process.Kill();
         }
     }
 }

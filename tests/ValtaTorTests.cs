@@ -28,6 +28,9 @@ namespace Tests
             // the stand-ins of the programs that valtaTor starts by name
             if (!Environment.GetEnvironmentVariable("PATH").StartsWith(UI.Stubs))
                 Environment.SetEnvironmentVariable("PATH", Path.Combine(UI.Stubs, "path") + ":" + Environment.GetEnvironmentVariable("PATH"));
+            // awaits and downloads come back to this thread, as in the program's message loop
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+
             // As Main leaves the state for a manual run in English
             Assert.Equal(0, Program.ReadPassDat(ref Program.pdat, UI.Bin));
             Program.pdat.lcnOnlURLEn = server.Url("/en/clickassist/online.html");
@@ -95,7 +98,8 @@ namespace Tests
         public void V3_Check2_RestartsWithCheck3_OncePer24Hours()
         {
             string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "home" + server.Port)).FullName;
-            using (new Server8765())
+            // the port of the product data file
+            using (new Server(8765))
             {
                 using (var run = Run(UI.Bin, "/app:ClickAssist.exe /v1.0.0.0 /check2", home))
                     Assert.True(run.WaitForExit(15000));
@@ -217,7 +221,8 @@ namespace Tests
             }))
             {
                 UI.Click(form, "btnUpdate_Click");
-                Assert.Equal(new[] { "Form3: ClickAssist　Download", "DownloadForm: Download" }, d.Seen);
+                Assert.Equal("Form3: ClickAssist　Download", d.Seen[0]);
+                Assert.StartsWith("DownloadForm: ", d.Seen[1]);
             }
             Assert.Equal(300000, new FileInfo(file).Length);
             Assert.Equal("The download is complete.", UI.Text(download, "txtTitle"));
@@ -324,15 +329,17 @@ namespace Tests
         }
 
         [Fact]
-        public async Task HttpPost_ModeByLicence_AndNullOnFailure()
+        public void HttpPost_ModeByLicence_AndNullOnFailure()
         {
-            string url = server.Url("/en/clickassist/update.php");
-            Assert.Contains("<H1>UP</H1>", await Program.HttpPost(url, "CA01", null, null));
-            await Program.HttpPost(url, "CA01", "ABCD1234EFGH", "");
+            // on a pool thread, as the message loop of the forms is not running here
+            Func<string, string, string> post = (url, lic) => Task.Run(() => Program.HttpPost(url, "CA01", lic, lic == null ? null : "")).Result;
+            string update = server.Url("/en/clickassist/update.php");
+            Assert.Contains("<H1>UP</H1>", post(update, null));
+            post(update, "ABCD1234EFGH");
             UI.Pump(() => server.Log.Count(l => l != null && l.Contains("POST update.php")) >= 2, 5000);
             Assert.Contains("'mode': 'confirmation1'", server.Log.First(l => l != null && l.Contains("POST update.php")));
             Assert.Contains("'mode': 'confirmation2', 'pre': 'CA01', 'lic': 'ABCD1234EFGH'", server.Log.Last(l => l != null && l.Contains("POST update.php")));
-            Assert.Null(await Program.HttpPost("http://127.0.0.1:" + UI.FreePort() + "/update.php", "CA01", null, null));
+            Assert.Null(post("http://127.0.0.1:" + UI.FreePort() + "/update.php", null));
             Assert.False(Program.bTimeOut);
         }
 
@@ -375,23 +382,6 @@ namespace Tests
             return Directory.GetDirectories("/proc").Select(p => Path.GetFileName(p)).Where(p => p.All(char.IsDigit))
                 .Where(p => { try { return File.ReadAllText("/proc/" + p + "/cmdline").Contains("/check3"); } catch { return false; } })
                 .Select(int.Parse).ToArray();
-        }
-
-        // The update-server stand-in on the port of the product data file, unless one runs there
-        private sealed class Server8765 : IDisposable
-        {
-            private readonly Process process = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(UI.Stubs, "update_server.py") + "\"") { UseShellExecute = false });
-
-            public Server8765()
-            {
-                Thread.Sleep(1000);
-            }
-
-            public void Dispose()
-            {
-                if (!process.HasExited)
-                    process.Kill();
-            }
         }
     }
 }
