@@ -193,12 +193,17 @@ namespace Tests
         {
             ShowPanel();
             Rectangle screen = Screen.PrimaryScreen.Bounds;
-            foreach (Point edge in new[] { new Point(0, 400), new Point(screen.Width - 1, 400), new Point(600, 0) })
+            using (var d = new Dialogs())
             {
-                Cursor.Position = new Point(600, 400);
-                Hook.CheckMouse();
-                Cursor.Position = edge;
-                Hook.CheckMouse();
+                foreach (Point edge in new[] { new Point(0, 400), new Point(screen.Width - 1, 400), new Point(600, 0) })
+                {
+                    Cursor.Position = new Point(600, 400);
+                    Hook.CheckMouse();
+                    Cursor.Position = edge;
+                    Hook.CheckMouse();
+                }
+                Assert.True(UI.Pump(() => d.Seen.Count > 0));
+                Assert.StartsWith("MessageBoxForm: The pointer reached the screen edge three times", d.Seen.Single());
             }
             Assert.Equal(3, MouseCenterCount.nBoundCount);
             Assert.True(MouseCenterCount.bCenterMouse);
