@@ -238,7 +238,8 @@ namespace Tests
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            Task.Run(() =>
+            // on its own thread, so that the waiting does not hold a pool thread that the programs need
+            new Thread(() =>
             {
                 using (var c = listener.AcceptTcpClient())
                 {
@@ -248,7 +249,7 @@ namespace Tests
                     s.Write(new byte[100000], 0, 100000);
                     Thread.Sleep(20000);
                 }
-            });
+            }) { IsBackground = true }.Start();
             Form1 form = ShowForm1();
             foreach (string url in new[] { "http://127.0.0.1:" + port + "/slow.zip", "http://127.0.0.1:" + UI.FreePort() + "/none.zip" })
             {
