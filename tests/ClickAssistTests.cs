@@ -202,7 +202,7 @@ namespace Tests
                     Cursor.Position = edge;
                     Hook.CheckMouse();
                 }
-                Assert.True(UI.Pump(() => d.Seen.Count > 0));
+                Assert.True(UI.Pump(() => d.Seen.Count > 0, 30000));
                 Assert.StartsWith("MessageBoxForm: The pointer reached the screen edge three times", d.Seen.Single());
             }
             Assert.Equal(3, MouseCenterCount.nBoundCount);

@@ -22,6 +22,12 @@ namespace Tests
         public static readonly string Bin = Path.GetDirectoryName(typeof(UI).Assembly.Location);
         public static readonly string Stubs = Path.GetFullPath(Path.Combine(Bin, "..", "stubs"));
 
+        static UI()
+        {
+            // the programs' pool work (showMsg's box, awaits) must not wait behind blocked pool threads
+            ThreadPool.SetMinThreads(16, 16);
+        }
+
         // Pumps this thread's messages until done() or the time is up
         public static bool Pump(Func<bool> done, int ms = 15000)
         {
