@@ -192,8 +192,11 @@ namespace Tests
         public void C6_ThreeEdgeArrivals_BringThePointerToThePanelCentre()
         {
             ShowPanel();
+            // the test makes each check itself, and the ring need not be redrawn meanwhile
+            Hook.Stop();
+            ((System.Windows.Forms.Timer)UI.Get(UI.Get(panel, "mouseRing"), "timerRing")).Stop();
             Rectangle screen = Screen.PrimaryScreen.Bounds;
-            using (var d = new Dialogs())
+            using (var d = new Dialogs(null, true))
             {
                 foreach (Point edge in new[] { new Point(0, 400), new Point(screen.Width - 1, 400), new Point(600, 0) })
                 {

@@ -69,8 +69,8 @@ namespace Tests
     }
 
     /// <summary>
-    /// Hands each modal window that opens on this thread to a handler (pressing the button
-    /// named by its answer, else closing it) and records "Type: text".
+    /// Hands each modal window that opens on this thread (or on any thread) to a handler
+    /// (pressing the button named by its answer, else closing it) and records "Type: text".
     /// </summary>
     sealed class Dialogs : IDisposable
     {
@@ -78,12 +78,12 @@ namespace Tests
         private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
         private readonly Dictionary<Form, DateTime> known = new Dictionary<Form, DateTime>();
 
-        public Dialogs(Func<Form, string> answer = null)
+        public Dialogs(Func<Form, string> answer = null, bool anyThread = false)
         {
             timer.Interval = 200;
             timer.Tick += (s, e) =>
             {
-                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal);
+                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && (anyThread || !x.InvokeRequired));
                 if (f == null)
                     return;
                 if (!known.ContainsKey(f))
