@@ -24,8 +24,9 @@ namespace Tests
 
         static UI()
         {
-            // the programs' pool work (showMsg's box, awaits) must not wait behind blocked pool threads
-            ThreadPool.SetMinThreads(16, 16);
+            // as start.sh: without a sound card each click sound would hold a pool thread for good
+            if (!Directory.Exists("/dev/snd"))
+                Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", Path.Combine(Stubs, "asound.conf"));
         }
 
         // Pumps this thread's messages until done() or the time is up
