@@ -55,8 +55,6 @@ class Handler(BaseHTTPRequestHandler):
             self.answer(update(form).encode('shift_jis'), 'text/html; charset=Shift_JIS')
         elif name == 'oshirase.php':
             self.answer(oshirase(form).encode('shift_jis'), 'text/html; charset=Shift_JIS')
-        else:
-            self.do_GET()
 
     def do_GET(self):
         path = urlparse(self.path).path

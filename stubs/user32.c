@@ -2,7 +2,7 @@
  * Stand-in for Windows' user32.dll and gdi32.dll: the members that ClickAssist's WinAPI declares.
  * Built as libuser32.so; ClickAssist.exe.config maps gdi32.dll to it as well.
  * PostMessage reaches the Mono form's WndProc as an X ClientMessage of type _SWF_PostMessageAtom;
- * mouse_event clicks, drags, scrolls and moves through XTest and prints each call to stderr.
+ * mouse_event clicks, drags and scrolls at the pointer through XTest and prints each call to stderr.
  * Window styles and positions are kept plainly or ignored; GetDeviceCaps answers 96 DPI.
  * On Windows the ring and the threshold box (WS_EX_LAYERED | WS_EX_TRANSPARENT) let clicks through
  * to the windows below; Mono's X11 windows don't carry that style, so a window that is kept
@@ -94,11 +94,6 @@ void mouse_event(unsigned flags, int dx, int dy, int data, uintptr_t extra)
     Display *dpy = XOpenDisplay(NULL);
     if (!dpy)
         return;
-    if (flags & 0x8000)         /* MOUSEEVENTF_ABSOLUTE: 0..65535 over the screen */
-        XTestFakeMotionEvent(dpy, -1, (int)((long)dx * DisplayWidth(dpy, 0) / 65536),
-                             (int)((long)dy * DisplayHeight(dpy, 0) / 65536), 0);
-    else if (flags & 0x1)       /* MOUSEEVENTF_MOVE */
-        XTestFakeRelativeMotionEvent(dpy, dx, dy, 0);
     if (flags & 0x2)  XTestFakeButtonEvent(dpy, 1, True, 0);   /* LEFTDOWN */
     if (flags & 0x4)  XTestFakeButtonEvent(dpy, 1, False, 0);  /* LEFTUP */
     if (flags & 0x8)  XTestFakeButtonEvent(dpy, 3, True, 0);   /* RIGHTDOWN */
