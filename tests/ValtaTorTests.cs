@@ -78,20 +78,38 @@ namespace Tests
         [Fact]
         public void V2_NoVersion_ShowsMessage_NoDataFile_ExitsSilently()
         {
-            using (var run = Run(UI.Bin, "/app:ClickAssist.exe"))
+            // Mono hands Main the program's full path, where "/bin/valtaTor.exe" holds "/v": a copy
+            // whose path holds none runs as on Windows, with a data file that points at this server
+            string dir = CopyBin("novers", "VT.exe");
+            Assert.DoesNotContain("/v", dir);
+            File.WriteAllText(Path.Combine(dir, "LicenseLib.dat"), File.ReadAllText(Path.Combine(UI.Bin, "LicenseLib.dat")).Replace("8765", server.Port.ToString()));
+            string home = Directory.CreateDirectory(Path.Combine(dir, "home")).FullName;
+            using (var run = Run(dir, "/app:ClickAssist.exe", home, "VT.exe"))
             {
-                // the NotVersion box keeps it open
-                Assert.False(run.WaitForExit(4000));
+                // the NotVersion box keeps it open; no check goes to the server, and the run stops
+                // before CheckRegistry writes its key, which Form1 and the online-error box come after
+                Assert.False(run.WaitForExit(8000));
                 run.Kill();
             }
-            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "nodat" + server.Port)).FullName;
-            foreach (string f in new[] { "valtaTor.exe", "valtaTor.exe.config", "libLicenseLib.so", "System.Resources.Extensions.dll" })
-                File.Copy(Path.Combine(UI.Bin, f), Path.Combine(dir, f), true);
-            using (var run = Run(dir, "/app:ClickAssist.exe"))
+            Assert.DoesNotContain(server.Log, l => l != null && l.Contains("update.php"));
+            Assert.False(Directory.Exists(Path.Combine(home, ".mono/registry/CurrentUser/software/fentato")));
+
+            using (var run = Run(CopyBin("nodat", "valtaTor.exe"), "/app:ClickAssist.exe"))
             {
                 Assert.True(run.WaitForExit(10000));
                 Assert.Equal(0, run.ExitCode);
             }
+        }
+
+        // valtaTor of bin/ under the given name, with what it loads but no data file, in a new temp folder
+        private string CopyBin(string folder, string exe)
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), folder + server.Port)).FullName;
+            foreach (string f in Directory.GetFiles(UI.Bin, "System.*.dll").Concat(new[] { "libLicenseLib.so" }))
+                File.Copy(Path.Combine(UI.Bin, f), Path.Combine(dir, Path.GetFileName(f)), true);
+            File.Copy(Path.Combine(UI.Bin, "valtaTor.exe"), Path.Combine(dir, exe), true);
+            File.Copy(Path.Combine(UI.Bin, "valtaTor.exe.config"), Path.Combine(dir, exe + ".config"), true);
+            return dir;
         }
 
         [Fact]
@@ -369,9 +387,9 @@ namespace Tests
         }
 
         // valtaTor.exe started as ClickAssist starts it, in the folder dir
-        private static Process Run(string dir, string args, string home = null)
+        private static Process Run(string dir, string args, string home = null, string exe = "valtaTor.exe")
         {
-            var psi = new ProcessStartInfo("mono", "\"" + Path.Combine(dir, "valtaTor.exe") + "\" " + args) { UseShellExecute = false, WorkingDirectory = dir };
+            var psi = new ProcessStartInfo("mono", "\"" + Path.Combine(dir, exe) + "\" " + args) { UseShellExecute = false, WorkingDirectory = dir };
             psi.EnvironmentVariables["MONO_IOMAP"] = "all";
             if (home != null)
                 psi.EnvironmentVariables["HOME"] = home;
