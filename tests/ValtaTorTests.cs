@@ -101,17 +101,6 @@ namespace Tests
             }
         }
 
-        // valtaTor of bin/ under the given name, with what it loads but no data file, in a new temp folder
-        private string CopyBin(string folder, string exe)
-        {
-            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), folder + server.Port)).FullName;
-            foreach (string f in Directory.GetFiles(UI.Bin, "System.*.dll").Concat(new[] { "libLicenseLib.so" }))
-                File.Copy(Path.Combine(UI.Bin, f), Path.Combine(dir, Path.GetFileName(f)), true);
-            File.Copy(Path.Combine(UI.Bin, "valtaTor.exe"), Path.Combine(dir, exe), true);
-            File.Copy(Path.Combine(UI.Bin, "valtaTor.exe.config"), Path.Combine(dir, exe + ".config"), true);
-            return dir;
-        }
-
         [Fact]
         public void V3_Check2_RestartsWithCheck3_OncePer24Hours()
         {
@@ -394,6 +383,17 @@ namespace Tests
             if (home != null)
                 psi.EnvironmentVariables["HOME"] = home;
             return Process.Start(psi);
+        }
+
+        // valtaTor of bin/ under the given name, with what it loads but no data file, in a new temp folder
+        private string CopyBin(string folder, string exe)
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), folder + server.Port)).FullName;
+            foreach (string f in Directory.GetFiles(UI.Bin, "System.*.dll").Concat(new[] { "libLicenseLib.so" }))
+                File.Copy(Path.Combine(UI.Bin, f), Path.Combine(dir, Path.GetFileName(f)), true);
+            File.Copy(Path.Combine(UI.Bin, "valtaTor.exe"), Path.Combine(dir, exe), true);
+            File.Copy(Path.Combine(UI.Bin, "valtaTor.exe.config"), Path.Combine(dir, exe + ".config"), true);
+            return dir;
         }
 
         private static int[] Check3Runs()
