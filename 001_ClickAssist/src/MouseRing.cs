@@ -158,11 +158,11 @@ namespace ClickAssist
 
                     if (bShowRing || bShowEvent)
                     {
-                        gc.DrawEllipse(new Pen(rcolor, iThickEvent), rect);
+                        using (Pen pen = new Pen(rcolor, iThickEvent)) gc.DrawEllipse(pen, rect);
                     }
                     else
                     {
-                        gc.DrawEllipse(new Pen(rcolor, 1), rect);
+                        using (Pen pen = new Pen(rcolor, 1)) gc.DrawEllipse(pen, rect);
                     } // if
                 } // if
 
@@ -177,7 +177,7 @@ namespace ClickAssist
                     {
                         if (bShowRing || (MouseCenterCount.nBoundCount >= 1))
                         {
-                            gc.DrawEllipse(new Pen(rcolor, iThickEvent), EventMark);
+                            using (Pen pen = new Pen(rcolor, iThickEvent)) gc.DrawEllipse(pen, EventMark);
                         }
                         else
                         {
@@ -198,14 +198,14 @@ namespace ClickAssist
                             if (Form1.bMouseOver || (MouseHook.StopMode == false))
                             {
                                 Color ecolor = Color.FromName(PanelConf.Instance.EventRingColor);
-                                gc.DrawArc(new Pen(ecolor, iThickRing), EventMark, -90f, this.Angle);
+                                using (Pen pen = new Pen(ecolor, iThickRing)) gc.DrawArc(pen, EventMark, -90f, this.Angle);
                             } // if
                         }
                         else
                         {
                             if (bShowRing || (MouseCenterCount.nBoundCount >= 1))
                             {
-                                gc.DrawEllipse(new Pen(rcolor, iThickEvent), EventMark);
+                                using (Pen pen = new Pen(rcolor, iThickEvent)) gc.DrawEllipse(pen, EventMark);
                             }
                             else
                             {
@@ -247,7 +247,7 @@ namespace ClickAssist
                             } // if
                             // Placed at 30,45 in 96-DPI units; the scale transform moves it with
                             // the ring.
-                            gc.DrawImage(Properties.Resources.SmallMouse, 30, 45, Properties.Resources.SmallMouse.Width, Properties.Resources.SmallMouse.Height);
+                            using (Bitmap icon = Properties.Resources.SmallMouse) gc.DrawImage(icon, 30, 45, icon.Width, icon.Height);
 
                             bLeftClickGif = true;
                         }
@@ -319,6 +319,7 @@ namespace ClickAssist
                         , ft
                         , Brushes.Red
                         , rc);
+                    ft.Dispose();
 
                     // Count downout
                     this.centerCount--;

@@ -191,14 +191,16 @@ namespace ClickAssist
                 System.Xml.Serialization.XmlSerializer serializer =
                     new System.Xml.Serialization.XmlSerializer(typeof(PanelConf));
                 //読み込むファイルを開く
-                System.IO.StreamReader sr = new System.IO.StreamReader(
-                    fileName, new System.Text.UTF8Encoding(false));
-                //XMLファイルから読み込み、逆シリアル化する
-                object obj = serializer.Deserialize(sr);
-                //ファイルを閉じる
-                sr.Close();
-                //XMLファイルから作成したオブジェクトをキャスト 
-                Instance = (PanelConf)obj;
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(
+                    fileName, new System.Text.UTF8Encoding(false)))
+                {
+                    //XMLファイルから読み込み、逆シリアル化する
+                    object obj = serializer.Deserialize(sr);
+                    //ファイルを閉じる
+                    sr.Close();
+                    //XMLファイルから作成したオブジェクトをキャスト 
+                    Instance = (PanelConf)obj;
+                }
             }
             catch (FileNotFoundException)
             {

@@ -181,11 +181,11 @@ namespace ClickAssist
                 szFrameBorderSize = SystemInformation.FrameBorderSize;
 
                 // The update check runs on a pool thread and is not awaited, so startup does not
-                // wait for it.
+                // wait for it. The path is quoted, as the folder may hold spaces.
                 Task.Run(() =>
                 {
-                    Interaction.Shell(Application.StartupPath
-                        + @"\valtaTor.exe"
+                    Interaction.Shell(@"""" + Application.StartupPath
+                        + @"\valtaTor.exe"""
                         + @" /app:" + Application.ProductName + ".exe"
                         + @" /v" + Application.ProductVersion
                         + @" /check2"

@@ -147,6 +147,7 @@ namespace ClickAssist
                 // Rectangle
                 Rectangle rec = new Rectangle(0, 0, tpic * 2, tpic * 2);
                 e.Graphics.DrawRectangle(p, rec);
+                p.Dispose();
 
             }
 
