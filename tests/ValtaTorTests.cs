@@ -241,7 +241,8 @@ namespace Tests
         [Fact]
         public void V6_Download_CancelAndFailure()
         {
-            // a server that sends the first part of the file and then waits
+            // a server that sends the first part of the file and then waits, and leaves a second
+            // request unanswered: there Cancel is pressed before any progress
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -258,18 +259,18 @@ namespace Tests
                 }
             }) { IsBackground = true }.Start();
             Form1 form = ShowForm1();
-            foreach (string url in new[] { "http://127.0.0.1:" + port + "/slow.zip", "http://127.0.0.1:" + UI.FreePort() + "/none.zip" })
+            foreach (string url in new[] { "http://127.0.0.1:" + port + "/slow.zip", "http://127.0.0.1:" + port + "/wait.zip", "http://127.0.0.1:" + UI.FreePort() + "/none.zip" })
             {
                 valtaTor.Form1.DownloadURL = url;
                 using (var d = new Dialogs(f =>
                 {
                     if (f is valtaTor.Form3)
                         return "Download";
-                    return f is valtaTor.DownloadForm && !(bool)UI.Get(f, "bDownload") ? "" : "Cancel";
+                    return f is valtaTor.DownloadForm && !(bool)UI.Get(f, "bDownload") && !url.Contains("wait") ? "" : "Cancel";
                 }))
                 {
                     UI.Click(form, "btnUpdate_Click");
-                    Assert.Equal("MessageBoxForm: " + (url.Contains("slow") ? "The download was cancelled." : "The download failed."), d.Seen.Last());
+                    Assert.Equal("MessageBoxForm: " + (url.Contains("none") ? "The download failed." : "The download was cancelled."), d.Seen.Last());
                 }
             }
             listener.Stop();
@@ -300,6 +301,9 @@ namespace Tests
                 Assert.True(UI.Pump(() => form.IsDisposed));
                 Assert.Equal("Form2: ClickAssist　Licence", d.Seen.Single());
             }
+            // the closed window asks for no notice
+            UI.Pump(() => false, 2000);
+            Assert.DoesNotContain(server.Log, l => l != null && l.Contains("oshirase.php"));
             Assert.StartsWith("Licence number: \nPlease release the licence", text);
         }
 
@@ -372,6 +376,8 @@ namespace Tests
                 Assert.True(UI.Pump(() => form.IsDisposed));
                 Assert.Equal("MessageBoxForm: Could not connect to the update server.", d.Seen.First());
             }
+            // the closed window asks for no notice
+            Assert.False(listener.BeginGetContext(null, null).AsyncWaitHandle.WaitOne(2000));
             listener.Stop();
         }
 

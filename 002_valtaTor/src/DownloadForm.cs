@@ -128,18 +128,19 @@ namespace valtaTor
         {
             try
             {
-                Process.Start("explorer.exe", @"shell:::{3080F90D-D7AD-11D9-BD98-0000947B0257}"); //DownloadFilderを開く
+                Process.Start("explorer.exe", @"shell:::{3080F90D-D7AD-11D9-BD98-0000947B0257}"); //デスクトップを表示
                 Process.Start(fileName);
                 this.Close();
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            if (bDownload == true)        //ダウンロード中
+            if (wc.IsBusy)        //ダウンロード中
                 wc.CancelAsync();
             else
                 this.Close();

@@ -55,6 +55,7 @@ namespace valtaTor
                         Form2 fm2 = new Form2(); //Form2
                         fm2.ShowDialog(); //OK->ttEmail or NG->close.
                         this.Close(); //close
+                        return;
                         }
                     }
                 else if (Message.Equals("OK"))   //==CREXT_LICENSE_MESSAGE_HAVE_NEWSOFT
@@ -161,6 +162,7 @@ namespace valtaTor
                             msg += "(timeout)";
                         MessageBox.Show(msg);
                         this.Close(); //close
+                        return;
                         }
                     }
 
@@ -400,6 +402,7 @@ namespace valtaTor
 
             Form3 fm3 = new Form3(); //Download Form
             fm3.ShowDialog();
+            fm3.Dispose();
             if (Program.bDownload)
                 this.Close();
             else

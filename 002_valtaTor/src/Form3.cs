@@ -77,6 +77,7 @@ namespace valtaTor
             {
                 MessageBox.Show(Properties.Resources.MessageBox_DownloadErr2);
             }
+            frm1.Dispose();
             this.Close();
         }
 

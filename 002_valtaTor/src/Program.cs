@@ -122,6 +122,9 @@ namespace valtaTor
         public static string OshiraseMSG = null;
         public const string STAGING_TITLE = "staging!!-";
 
+        // Held for the whole run, so that the collector cannot free it while the forms are open
+        static System.Threading.Mutex mutex = null;
+
         [DllImport("LicenseLib.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         public static extern int ReadPassDat(ref TPassDat pdat, string upath);
         [DllImport("LicenseLib.dll", SetLastError = true)]
@@ -208,7 +211,6 @@ namespace valtaTor
                 // that ID. Runs with /check1 or /check2 skip this.
                 if (!bCheck1 && !bCheck2)
                 {
-                    System.Threading.Mutex mutex = null;
                     string mutexname = "valtaTor" + Program.pdat.lcnProdID;
                     bool createdNew;
                     mutex = new System.Threading.Mutex(true, mutexname, out createdNew);
@@ -334,6 +336,7 @@ namespace valtaTor
                             }
                         }
                     }
+                    regKey.Close();
                 }
             }
             catch
@@ -354,6 +357,7 @@ namespace valtaTor
                     {
                         regOshirase = DateTime.Parse(oshirasedate);
                     }
+                    regKey.Close();
                 }
             }
             catch
@@ -369,7 +373,7 @@ namespace valtaTor
         /// </summary>
         public static void AppActive()
         {
-            AppName = AppName.Replace(".exe", "");
+            AppName = AppName?.Replace(".exe", "");
             try
             {
                 var p = Process.GetProcessesByName(AppName);
