@@ -262,6 +262,8 @@ namespace Tests
             menu.Checked = Program.setStartupRegistry(2);
             UI.Click(panel, "menuStartup_Click");
             Assert.True(Program.setStartupRegistry(2));
+            // a command line: quoted, as the folder may hold spaces
+            Assert.Equal("\"" + Application.ExecutablePath + "\"", Microsoft.Win32.Registry.CurrentUser.OpenSubKey(run).GetValue("ClickAssist"));
 
             menu.Checked = true;
             UI.Click(panel, "menuStartup_Click");

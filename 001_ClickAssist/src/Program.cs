@@ -276,8 +276,8 @@ namespace ClickAssist
         public static bool setStartupRegistry(int iMode)
         {
             // Returns true only in query mode when the Run value exists; modes 0 and 1 always
-            // return false. The value is keyed by ProductName and holds ExecutablePath, so a moved
-            // executable must be registered again.
+            // return false. The value is keyed by ProductName and holds ExecutablePath in quotes, as
+            // the folder may hold spaces, so a moved executable must be registered again.
             bool bRetVal = false;
 
             // Returns
@@ -298,7 +298,7 @@ namespace ClickAssist
             else if (iMode == 1)
             {
                 // Register in the registry
-                rkRun.SetValue(Application.ProductName, Application.ExecutablePath);
+                rkRun.SetValue(Application.ProductName, "\"" + Application.ExecutablePath + "\"");
             }
             else
             {
