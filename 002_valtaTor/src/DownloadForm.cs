@@ -119,7 +119,7 @@ namespace valtaTor
             lblAddress.Text = Properties.Resources.Download_LblText + fileName;
 
             if (Program.bStaging)
-                this.Text = "staging!!-" + this.Text;
+                this.Text = Program.STAGING_TITLE + this.Text;
 
 
         }

@@ -30,7 +30,7 @@ namespace valtaTor
                 UpdateURL = Program.pdat.lcnOnlURL;
                 }
 
-            //Make MyrURL for update.php
+            //Make UpdateURL for update.php
             int pos = UpdateURL.LastIndexOf('/');
             UpdateURL = UpdateURL.Substring(0, pos) + @"/update.php";
 
@@ -204,7 +204,7 @@ namespace valtaTor
                 UpdateURL = Program.pdat.lcnOnlURL;
                 }
 
-            //Make MyrURL for oshirase.php
+            //Make UpdateURL for oshirase.php
             int pos = UpdateURL.LastIndexOf('/');
             UpdateURL = UpdateURL.Substring(0, pos) + @"/oshirase.php";
 
@@ -377,7 +377,7 @@ namespace valtaTor
             checkVersion(); //check update
 
             if (Program.bStaging)
-                this.Text = "staging!!-" + this.Text;
+                this.Text = Program.STAGING_TITLE + this.Text;
             }
 
         private void btnClose_Click(object sender, EventArgs e)

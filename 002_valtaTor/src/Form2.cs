@@ -53,7 +53,7 @@ namespace valtaTor
             int posS = ReleaseURL.LastIndexOf('/');
             ReleaseURL = ReleaseURL.Substring(0, posS) + @"/release.php";
             if (Program.bStaging)
-                this.Text = "staging!!-" + this.Text;
+                this.Text = Program.STAGING_TITLE + this.Text;
 
         }
 
