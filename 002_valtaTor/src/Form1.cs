@@ -269,9 +269,9 @@ namespace valtaTor
                             {
                             if (Program.bUpdate == false)
                                 this.Hide();
-                            OshiraseForm prg2 = new OshiraseForm();
-                            prg2.frm1_Top = this.Top;
-                            prg2.ShowDialog();
+                            OshiraseForm fmOshirase = new OshiraseForm();
+                            fmOshirase.frm1_Top = this.Top;
+                            fmOshirase.ShowDialog();
                             }
 
                         if (Program.bUpdate == false)
@@ -411,10 +411,10 @@ namespace valtaTor
 
         private void btnOshirase_Click(object sender, EventArgs e)
         {
-            OshiraseForm prg2 = new OshiraseForm();
-            prg2.frm1_Left = this.Left;
-            prg2.frm1_Top = this.Top;
-            prg2.ShowDialog();
+            OshiraseForm fmOshirase = new OshiraseForm();
+            fmOshirase.frm1_Left = this.Left;
+            fmOshirase.frm1_Top = this.Top;
+            fmOshirase.ShowDialog();
             }
 
         private void chkStart_CheckedChanged(object sender, EventArgs e)

@@ -69,15 +69,15 @@ namespace valtaTor
 
                 }
             }
-            DownloadForm frm1 = new DownloadForm();
-            frm1.ShowDialog();
+            DownloadForm fmDownload = new DownloadForm();
+            fmDownload.ShowDialog();
             // bErr is read only after ShowDialog returns, so the error box follows the download
             // window. This dialog closes whether or not there was an error.
-            if (frm1.bErr)
+            if (fmDownload.bErr)
             {
                 MessageBox.Show(Properties.Resources.MessageBox_DownloadErr2);
             }
-            frm1.Dispose();
+            fmDownload.Dispose();
             this.Close();
         }
 
