@@ -94,7 +94,7 @@ namespace ClickAssist
             morg = gc.Transform;
 
             // Magnification
-            float fc = (float)gc.DpiX / 96;
+            float fc = gc.DpiX / 96;
             // Drawing coordinates are written for 96 DPI; at 144 DPI fc is 1.5, so the 68-unit
             // ring becomes 102 pixels.
             gc.ScaleTransform(fc, fc);
@@ -356,7 +356,7 @@ namespace ClickAssist
             if (e.CloseReason == CloseReason.UserClosing)
             {
                 // The wParam of 2 identifies this window to Form1.
-                WinAPI.PostMessage(Form1.hwnd, 0x8002u, (IntPtr)2, (IntPtr)0);
+                WinAPI.PostMessage(Form1.hwnd, Form1.WM_APP_CLOSED, (IntPtr)2, (IntPtr)0);
             } // if
 
         }// MouseRing_FormClosed

@@ -110,7 +110,7 @@ namespace ClickAssist
             {
                 // Only a close by the user notifies Form1; closes started from code post nothing.
                 // The wParam of 3 identifies this window, while MouseRing posts 2.
-                WinAPI.PostMessage(Form1.hwnd, 0x8002u, (IntPtr)3, (IntPtr)0);
+                WinAPI.PostMessage(Form1.hwnd, Form1.WM_APP_CLOSED, (IntPtr)3, (IntPtr)0);
             } // if
 
         } // ThresholdRect_FormClosed
